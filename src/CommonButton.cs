@@ -11,7 +11,7 @@ public class CommonButton : MonoBehaviour {
 	}
 
 	void Update () {
-
+		OnButtonBack (levelOnKey);
 	}
 
 	public void OnClickLoadLevel () {

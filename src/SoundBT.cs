@@ -44,5 +44,6 @@ public class SoundBT : MonoBehaviour
 			SoundManager.mutedSound = false;
 			
 		}
+		PlayerPrefs.SetInt("KEY_SOUND_ON_OFF", sound);
 	}
 }
