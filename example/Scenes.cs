@@ -214,8 +214,7 @@ public static class Scenes
 			break;
 		case "hold":
 			Input.held.Add (Enum.Parse<KeyCode> (w [1]));
-			Input.Press (Enum.Parse<KeyCode> (w [1]));
-			break;
+			goto case "press";
 		case "release":
 			Input.held.Remove (Enum.Parse<KeyCode> (w [1]));
 			break;

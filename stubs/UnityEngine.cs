@@ -268,11 +268,19 @@ namespace UnityEngine
 			return objects.Where (o => o.activeInHierarchy);
 		}
 
+		/// <summary>
+		/// Whether an object is still in the scene and active, checked again before each call.
+		/// </summary>
+		static bool Runs (GameObject o)
+		{
+			return objects.Contains (o) && o.activeInHierarchy;
+		}
+
 		static void Send (string message)
 		{
 			foreach (GameObject o in Running ().ToList ())
 				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour> ().ToList ())
-					if (objects.Contains (o) && o.activeInHierarchy && (message == "Start" ? started.Add (b) : b.enabled && started.Contains (b)))
+					if (Runs (o) && (message == "Start" ? started.Add (b) : b.enabled && started.Contains (b)))
 						Call (b, message, null);
 		}
 
@@ -320,8 +328,7 @@ namespace UnityEngine
 		static void Resume (bool endOfFrame)
 		{
 			foreach (Routine r in routines.ToList ()) {
-				GameObject o = r.owner.gameObject;
-				if (!objects.Contains (o) || !o.activeInHierarchy)
+				if (!Runs (r.owner.gameObject))
 					routines.Remove (r);
 				else if (r.endOfFrame == endOfFrame && (endOfFrame || frame >= r.until)) {
 					routines.Remove (r);
