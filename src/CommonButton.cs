@@ -63,5 +63,6 @@ public class CommonButton : MonoBehaviour {
 		snap.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		snap.Apply();
 		UM_ShareUtility.FacebookShare(shareMessage, snap);
+		Destroy(snap);
 	}
 }

@@ -37,6 +37,11 @@ namespace UnityEngine
 			return copy;
 		}
 
+		/// <summary>
+		/// The scripts destroy only pictures, which hold no pixels here, so there is nothing to release.
+		/// </summary>
+		public static void Destroy (Object obj) { }
+
 		public static void DontDestroyOnLoad (Object target)
 		{
 			Engine.kept.Add ((GameObject)target);
