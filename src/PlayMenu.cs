@@ -45,8 +45,8 @@ public class PlayMenu : MonoBehaviour
 
 		// GetInt returns 0 for a missing key. When both read 0 there is no usable saved pair, so
 		// the first two teams are used and the sides stay different.
-		indexTeam1 = PlayerPrefs.GetInt ("KEY_INDEX_PLAYER");
-		indexTeam2 = PlayerPrefs.GetInt ("KEY_INDEX_PLAYER_AI");
+		indexTeam1 = PlayerPrefs.GetInt (Key.KEY_INDEX_PLAYER);
+		indexTeam2 = PlayerPrefs.GetInt (Key.KEY_INDEX_PLAYER_AI);
 		if (indexTeam1 == 0 && indexTeam2 == 0) {
 			indexTeam1 = 0;
 			indexTeam2 = 1;
@@ -93,7 +93,7 @@ public class PlayMenu : MonoBehaviour
 		LoadRes (indexTeam1, spriteTeam1, spriteHead1, LCountryName1, flagTeam1);
 
 		// Saved on every change so that Start restores it next time.
-		PlayerPrefs.SetInt ("KEY_INDEX_PLAYER", indexTeam1);
+		PlayerPrefs.SetInt (Key.KEY_INDEX_PLAYER, indexTeam1);
 	}
 
 	public void OnClickTeam2L ()
@@ -106,7 +106,7 @@ public class PlayMenu : MonoBehaviour
 		while (indexTeam1 == indexTeam2);
 		LoadRes (indexTeam2, spriteTeam2, spriteHead2, LCountryName2, flagTeam2);
 
-		PlayerPrefs.SetInt ("KEY_INDEX_PLAYER_AI", indexTeam2);
+		PlayerPrefs.SetInt (Key.KEY_INDEX_PLAYER_AI, indexTeam2);
 	}
 
 	public void OnClickTeam1R ()
@@ -119,7 +119,7 @@ public class PlayMenu : MonoBehaviour
 		while (indexTeam1 == indexTeam2);
 		LoadRes (indexTeam1, spriteTeam1, spriteHead1, LCountryName1, flagTeam1);
 
-		PlayerPrefs.SetInt ("KEY_INDEX_PLAYER", indexTeam1);
+		PlayerPrefs.SetInt (Key.KEY_INDEX_PLAYER, indexTeam1);
 	}
 
 	public void OnClickTeam2R ()
@@ -132,7 +132,7 @@ public class PlayMenu : MonoBehaviour
 		while (indexTeam1 == indexTeam2);
 		LoadRes (indexTeam2, spriteTeam2, spriteHead2, LCountryName2, flagTeam2);
 
-		PlayerPrefs.SetInt ("KEY_INDEX_PLAYER_AI", indexTeam2);
+		PlayerPrefs.SetInt (Key.KEY_INDEX_PLAYER_AI, indexTeam2);
 	}
 
 	public void OnClickPlay ()

@@ -71,23 +71,23 @@ public class PlayerAI : Player
 	}
 
 	/// <summary>
-	/// 0 starts a kick. 1 jumps and switches to MOVE_BACK_JUMP. 2 jumps only when the ball is more
-	/// than 50 units left of the player.
+	/// TYPE_FOOT_ACT starts a kick. TYPE_FOOT_AWAY jumps and switches to MOVE_BACK_JUMP. TYPE_JUMP_NEXT
+	/// jumps only when the ball is more than 50 units left of the player.
 	/// </summary>
 	public void OnFootAct (int type)
 	{
 		switch (type) {
-		case 0:
+		case AIHandlerFoot.TYPE_FOOT_ACT:
 			bShoot = true;
 			break;
-		case 1: //phung len
+		case AIHandlerFoot.TYPE_FOOT_AWAY: //phung len
 			if (bShoot) {
 				ball.transform.localPosition += new Vector3 (-20, 0, 0);
 			}
 			headAct = true;
 			SetStatusMove (TypeMove.MOVE_BACK_JUMP);
 			break;
-		case 2: //no o phia sau
+		case AIHandlerFoot.TYPE_JUMP_NEXT: //no o phia sau
 			if (transform.localPosition.x - ball.transform.localPosition.x > 50) {
 				headAct = true;
 				SetStatusMove (statusMove = TypeMove.MOVE_NEXT_JUMP);

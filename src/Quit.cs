@@ -10,13 +10,13 @@ public class Quit : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Only lang 1 gets English; any other value gets Vietnamese.
+		// Only LANG_ENG gets English; any other value gets Vietnamese.
 		switch (Config.lang) {
-		case 1 : {
+		case Config.LANG_ENG : {
 			label.text = "Quit game?";
 			break;
 		}
-		case 2 : 
+		case Config.LANG_VI : 
 		default: {
 			label.text = "Thoát game?";
 			break;

@@ -9,7 +9,7 @@ public class SoundBT : MonoBehaviour
 		sprite = GetComponentInChildren<UISprite> ();
 
 		// A missing key reads 0, so sound starts on.
-		sound = PlayerPrefs.GetInt("KEY_SOUND_ON_OFF");
+		sound = PlayerPrefs.GetInt(Key.KEY_SOUND_ON_OFF);
 		///0: sound on, 1: sound off
 		if (sound == 0) {
 			SoundManager.mutedMusic = false;
@@ -44,6 +44,6 @@ public class SoundBT : MonoBehaviour
 			SoundManager.mutedSound = false;
 			
 		}
-		PlayerPrefs.SetInt("KEY_SOUND_ON_OFF", sound);
+		PlayerPrefs.SetInt(Key.KEY_SOUND_ON_OFF, sound);
 	}
 }

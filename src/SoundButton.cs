@@ -7,7 +7,7 @@ public class SoundButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A missing key reads 0, meaning sound on.
-		status = PlayerPrefs.GetInt ("KEY_SOUND_ON_OFF");
+		status = PlayerPrefs.GetInt (Key.KEY_SOUND_ON_OFF);
 		background = GetComponentInChildren<UISprite> ();
 	}
 	
