@@ -29,8 +29,7 @@ public class Ball : MonoBehaviour
 		switch(coll.gameObject.tag)
 		{
 			case "shoe":
-				Player player;
-		    	player = coll.gameObject.GetComponentInParent<Player>();
+				Player player = coll.gameObject.GetComponentInParent<Player>();
 				// A shoe only pushes the ball while its player has bShoot set.
 				if(player.bShoot)
 				{

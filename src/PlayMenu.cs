@@ -23,7 +23,7 @@ public class PlayMenu : MonoBehaviour
 
 	SpringPosition spring;
 	
-	System.Collections.ArrayList arrTeam;
+	ArrayList arrTeam;
 	int indexTeam1;
 	Vector3 srcPos;
 	int indexTeam2 = 1;
@@ -31,7 +31,7 @@ public class PlayMenu : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		arrTeam = new System.Collections.ArrayList ();
+		arrTeam = new ArrayList ();
 		arrTeam.Add ("Croatia");
 		arrTeam.Add ("Czech Rep");
 		arrTeam.Add ("Denmark");

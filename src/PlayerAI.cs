@@ -90,7 +90,7 @@ public class PlayerAI : Player
 		case AIHandlerFoot.TYPE_JUMP_NEXT: //no o phia sau
 			if (transform.localPosition.x - ball.transform.localPosition.x > 50) {
 				headAct = true;
-				SetStatusMove (statusMove = TypeMove.MOVE_NEXT_JUMP);
+				SetStatusMove (TypeMove.MOVE_NEXT_JUMP);
 			}
 			
 			break;
