@@ -3,7 +3,7 @@ using UnityEngine;
 public class Test : MonoBehaviour {
 
     Rigidbody2D rig;
-    bool b = true;
+    bool oneShot = true;
 	// Use this for initialization
 	void Start () {
         rig = GetComponent<Rigidbody2D>();
@@ -12,10 +12,10 @@ public class Test : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // b draws the path once on the first frame. After that, pressing A draws it again.
-        if (b || Input.GetKeyDown(KeyCode.A))
+        // oneShot draws the path once on the first frame. After that, pressing A draws it again.
+        if (oneShot || Input.GetKeyDown(KeyCode.A))
         {
-            b = false;
+            oneShot = false;
             float inv = 0.1f;
             // Twenty samples at 0.1 s cover t from 0 to 1.9.
             for (int i = 0; i < 20; i++)
